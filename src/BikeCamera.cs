@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class BikeCamera : MonoBehaviour
+{
+	public Transform target;
+	public Transform[] cameraSwitchView;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class QuadBike : MonoBehaviour
+{
+	public Transform[] cameraSwitchView_dummy;
+}
