@@ -213,7 +213,7 @@ namespace UnityEngine.SceneManagement
 	// Records the scene a script asks for; the host loads it.
 	public static class SceneManager
 	{
-		public static int activeIndex = 1;
+		public const int activeIndex = 1;
 		public static string askedName;
 		public static int askedIndex = -1;
 
