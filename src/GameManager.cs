@@ -211,7 +211,7 @@ public class GameManager : MonoBehaviour
 			time = 200f;
 			player [gameplay.count].transform.position = positionarray [7].position;
 			player [gameplay.count].transform.rotation = positionarray [7].rotation;
-			player [0].gameObject.SetActive (true);
+			player [gameplay.count].gameObject.SetActive (true);
 			levels [7].gameObject.SetActive (true);
 			instructiontext.text = instruction [7];
 		}

@@ -27,20 +27,22 @@ public class GameManagerTests
 		return gm;
 	}
 
-	[Fact]
-	public void LevelStartPlacesTheChosenVehicleAndOpensTheInstructionsAfterTheIntro ()
+	[Theory]
+	[InlineData ("L4", 3)]
+	[InlineData ("L8", 7)]
+	public void LevelStartPlacesTheChosenVehicleAndOpensTheInstructionsAfterTheIntro (string level, int index)
 	{
 		PlayerPrefs.SetInt ("taturials", 1);
-		var gm = Host.Load ("L4", 1);
+		var gm = Host.Load (level, 1);
 		Assert.Equal (new[] { false, true }, gm.player.Select (p => p.activeSelf));
-		Assert.Equal (gm.positionarray [3].position, gm.player [1].transform.position);
+		Assert.Equal (gm.positionarray [index].position, gm.player [1].transform.position);
 		Assert.Same (gm.player [1].transform, gm.maincamera.GetComponent<BikeCamera> ().target);
 		Assert.Same (gm.player [1].transform, gm.map.GetComponent<MapCanvasController> ().playerTransform);
 		Assert.Equal (new[] { false, true }, gm.c_players.Select (p => p.activeSelf));
 		Assert.True (gm.c_players [1].GetComponent<Animator> ().GetBool ("walk"));
-		Assert.Equal (new[] { 3 }, Enumerable.Range (0, 10).Where (i => gm.levels [i].activeSelf));
+		Assert.Equal (new[] { index }, Enumerable.Range (0, 10).Where (i => gm.levels [i].activeSelf));
 		Assert.Equal (200f, gm.time);
-		Assert.Equal (gm.instruction [3], gm.instructiontext.text);
+		Assert.Equal (gm.instruction [index], gm.instructiontext.text);
 		Assert.False (gm.successpanel.activeSelf || gm.failedpanel.activeSelf || gm.pausepanel.activeSelf || gm.boatcanvas.enabled);
 		Host.Wait (4.4f);
 		Assert.False (gm.insrtuctionpanel.activeSelf);
