@@ -239,7 +239,7 @@ public class GameManager : MonoBehaviour
 	}
 
 
-	IEnumerator Add1 ()
+	IEnumerator Ad1 ()
 	{
 		yield return new WaitForSeconds (1.5f);
 		Debug.Log ("Test");
@@ -257,7 +257,7 @@ public class GameManager : MonoBehaviour
 		#endif
 	}
 
-	IEnumerator Add2 ()
+	IEnumerator Ad2 ()
 	{
 		yield return new WaitForSeconds (1.5f);
 		#if UNITY_ANDROID
@@ -273,7 +273,7 @@ public class GameManager : MonoBehaviour
 		#endif
 	}
 
-	IEnumerator Add3 ()
+	IEnumerator Ad3 ()
 	{
 		yield return new WaitForSeconds (1.5f);
 		#if UNITY_ANDROID
@@ -290,7 +290,7 @@ public class GameManager : MonoBehaviour
 		#endif
 	}
 
-	IEnumerator Add4 ()
+	IEnumerator Ad4 ()
 	{
 		yield return new WaitForSeconds (1.5f);
 		#if UNITY_ANDROID
@@ -307,7 +307,7 @@ public class GameManager : MonoBehaviour
 		#endif
 	}
 
-	IEnumerator Add5 ()
+	IEnumerator Ad5 ()
 	{
 		yield return new WaitForSeconds (1.5f);
 		#if UNITY_ANDROID
@@ -363,60 +363,60 @@ public class GameManager : MonoBehaviour
 
 
 		if (MadLevelManager.MadLevel.arguments == "L1" && levelup == true) {
-			StartCoroutine (Add1 ());
+			StartCoroutine (Ad1 ());
 			levelup = false;
 		}
 
 
 		if (MadLevelManager.MadLevel.arguments == "L2" && levelup == true) {
-			StartCoroutine (Add2 ());
+			StartCoroutine (Ad2 ());
 			levelup = false;
 		}
 
 
 		if (MadLevelManager.MadLevel.arguments == "L3" && levelup == true) {
-			StartCoroutine (Add3 ());
+			StartCoroutine (Ad3 ());
 			levelup = false;
 		}
 
 
 		if (MadLevelManager.MadLevel.arguments == "L4" && levelup == true) {
-			StartCoroutine (Add4 ());
+			StartCoroutine (Ad4 ());
 			levelup = false;
 		}
 
 
 		if (MadLevelManager.MadLevel.arguments == "L5" && levelup == true) {
-			StartCoroutine (Add5 ());
+			StartCoroutine (Ad5 ());
 			levelup = false;
 		}
 
 
 		if (MadLevelManager.MadLevel.arguments == "L6" && levelup == true) {
-			StartCoroutine (Add1 ());
+			StartCoroutine (Ad1 ());
 			levelup = false;
 		}
 
 
 		if (MadLevelManager.MadLevel.arguments == "L7" && levelup == true) {
-			StartCoroutine (Add2 ());
+			StartCoroutine (Ad2 ());
 			levelup = false;
 		}
 
 		if (MadLevelManager.MadLevel.arguments == "L8" && levelup == true) {
-			StartCoroutine (Add3 ());
+			StartCoroutine (Ad3 ());
 			levelup = false;
 		}
 
 
 		if (MadLevelManager.MadLevel.arguments == "L9" && levelup == true) {
-			StartCoroutine (Add4 ());
+			StartCoroutine (Ad4 ());
 			levelup = false;
 		}
 
 
 		if (MadLevelManager.MadLevel.arguments == "L10" && levelup == true) {
-			StartCoroutine (Add5 ());
+			StartCoroutine (Ad5 ());
 			levelup = false;
 		}
 	}
