@@ -95,8 +95,8 @@ public class GameManager : MonoBehaviour
 
 		}
 
-		foreach (GameObject LEVEL in rotatingcamera) {
-			LEVEL.gameObject.SetActive (false);
+		foreach (GameObject cam in rotatingcamera) {
+			cam.gameObject.SetActive (false);
 
 		}
 		player [gameplay.count].SetActive (true);
