@@ -137,7 +137,7 @@ public class GameManager : MonoBehaviour
 				levels [gamelevel].transform.GetChild (i).gameObject.SetActive (false);
 			}
 				
-			instructiontext.text = instruction [0].ToString ();
+			instructiontext.text = instruction [0];
 
 		}
 
@@ -463,7 +463,7 @@ public class GameManager : MonoBehaviour
 		StartCoroutine (end_cutseen ());
 
 		print ("successs call" + levelup);
-		Invoke ("SuccessPanel", 1f * 6);
+		Invoke ("SuccessPanel", 6f);
 	}
 
 	public void SuccessPanel ()
